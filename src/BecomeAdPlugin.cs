@@ -265,7 +265,7 @@ public class BecomeAdPlugin : Singleton<BecomeAdPlugin>
 
     public int dpToPixel(int dp = 50)
     {
-        return 100;
+        return (int)(dp * Screen.dpi / 160);
     }
 
     public void appInstallReady(string code,string packageName,string stType)

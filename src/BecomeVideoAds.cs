@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using UnityEngine.Advertisements;
 
 public class BecomeVideoAds : MonoBehaviour {
     static BecomeVideoAds _instance = null;
@@ -21,7 +22,24 @@ public class BecomeVideoAds : MonoBehaviour {
     public static event Action BecomeVideoAdsFinished; 
 
     void Start () {
-    
+        if (BecomeSettings.Instance.VideoUnityAdsAPI)
+            Advertisement.Initialize(BecomeSettings.Instance.VideoUnityAdsKey);
+
+        if (BecomeSettings.Instance.VideoVungleAPI)
+            Vungle.init(BecomeSettings.Instance.VideoVungleAppID);
+    }
+
+    void OnEnable () {
+        Vungle.onAdFinishedEvent += OnVideoFinished;
+    }
+
+    void OnDisable () {
+        Vungle.onAdFinishedEvent -= OnVideoFinished;
+    }
+
+    void OnVideoFinished (bool completed) {
+        if (completed && BecomeVideoAdsFinished != null)
+            BecomeVideoAdsFinished();
     }
 
     /// <summary>
@@ -38,10 +56,18 @@ public class BecomeVideoAds : MonoBehaviour {
     }
 
     public bool ShowUnityAd () {
-        return false;
+        if (!BecomeSettings.Instance.VideoUnityAdsAPI || !Advertisement.IsReady())
+            return false;
+
+        Advertisement.Show(new ShowOptions { resultCallback = result => OnVideoFinished(result == ShowResult.Finished) });
+        return true;
     }
 
     public bool ShowVungle () {
-        return false;
+        if (!BecomeSettings.Instance.VideoVungleAPI || !Vungle.isAdvertAvailable())
+            return false;
+
+        Vungle.playAd();
+        return true;
     }
 }
