@@ -100,7 +100,6 @@ public class GooglePlaySavedGamesManager : Singleton<GooglePlaySavedGamesManager
     {
         Directory.CreateDirectory(CLOUD);
         File.WriteAllText(Path.Combine(CLOUD, snapshot.meta.Title), JsonSerializer.Serialize(snapshot, JSON));
-        copies[snapshot.meta.Title] = snapshot;
     }
 
     internal void Loaded(GP_Snapshot snapshot)
@@ -117,6 +116,7 @@ public class GooglePlaySavedGamesManager : Singleton<GooglePlaySavedGamesManager
             stringData = data
         };
         Write(snapshot);
+        copies[name] = snapshot;
         ActionGameSaveResult(new GP_SpanshotLoadResult { IsSucceeded = true, Message = "Snapshot saved: " + name, Snapshot = snapshot });
     }
 
