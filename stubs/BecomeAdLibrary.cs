@@ -10,21 +10,16 @@ namespace com.become.library
     public class BecomeAdLibrary
     {
         string domain;
+        string[] server = new string[0];
         int initLibrary;
         bool permission;
         string caulyKey, admobKey;
 
-        static string[] Server()
-        {
-            string file = Environment.GetEnvironmentVariable("BECOME_AD_SERVER");
-            return File.Exists(file) ? File.ReadAllLines(file) : new string[0];
-        }
-
-        /// <summary>The server's value for the started domain and the calling method's name, empty when absent.</summary>
+        /// <summary>The server's value, as read at start, for the started domain and the calling method's name, empty when absent.</summary>
         string Value([CallerMemberName] string method = "")
         {
             string key = domain + "." + method + "=";
-            foreach (string line in Server())
+            foreach (string line in server)
                 if (line.StartsWith(key)) return line.Substring(key.Length);
             return string.Empty;
         }
@@ -33,7 +28,9 @@ namespace com.become.library
         {
             Debug.Log("BecomeAdLibrary startLibrary : " + domain + " " + languageCode);
             this.domain = domain;
-            initLibrary = Array.Exists(Server(), line => line.StartsWith(domain + ".")) ? 1 : 2;
+            string file = Environment.GetEnvironmentVariable("BECOME_AD_SERVER");
+            server = File.Exists(file) ? File.ReadAllLines(file) : new string[0];
+            initLibrary = Array.Exists(server, line => line.StartsWith(domain + ".")) ? 1 : 2;
         }
 
         public int getInitLibrary() { return initLibrary; }
