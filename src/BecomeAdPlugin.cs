@@ -108,7 +108,8 @@ public class BecomeAdPlugin : Singleton<BecomeAdPlugin>
 
             if (!BecomeSettings.Instance.BannerCaulyAPI)
                 keyCauly = string.Empty;
-            Android.Call("initBannerView", keyCauly, keyAdmob);
+            if (Android != null)
+                Android.Call("initBannerView", keyCauly, keyAdmob);
         }
 
         // InitAdComplete fires 3 s after banner setup and carries the final success flag.
@@ -355,12 +356,16 @@ public class BecomeAdPlugin : Singleton<BecomeAdPlugin>
 
     public bool checkPermission()
     { 
+        if (Android == null) return false;
         return Android.Call<bool>("checkPermission");
     }
 
     public void requestPermission()
     {
-        Android.Call("requestPermission");
+        if (Android != null)
+        {
+            Android.Call("requestPermission");
+        }
     }
 
 
