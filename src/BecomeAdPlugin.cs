@@ -126,9 +126,7 @@ public class BecomeAdPlugin : Singleton<BecomeAdPlugin>
         // Any language not listed below falls back to "KO".
         string LanguageCode = "KO";
 
-        SystemLanguage _lang = Application.systemLanguage;
-
-        switch(_lang)
+        switch(Application.systemLanguage)
         {
             case SystemLanguage.Korean : LanguageCode = "KO"; break;
             case SystemLanguage.Japanese: LanguageCode = "JA"; break;
@@ -162,8 +160,7 @@ public class BecomeAdPlugin : Singleton<BecomeAdPlugin>
         {
             yield return new WaitForSeconds(1f);
             timeOut--;
-            int process = 0;
-            process = Android.Call<int>("getInitLibrary");
+            int process = Android.Call<int>("getInitLibrary");
 
             if (process == 1)
             {
