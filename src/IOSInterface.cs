@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Empty type with no members here, despite living in the Android interface file.
+/// Empty type with no members here.
 /// </summary>
 public class IOSInterface
 {
